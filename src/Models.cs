@@ -21,6 +21,32 @@ namespace OnlineStorage
         public bool PhysicalFileExists { get; init; }
     }
 
+    public enum FileState
+    {
+        NotFound,
+        Active,
+        Deleted
+    }
+
+    public class FileMetadata
+    {
+        public Guid Id { get; init; }
+
+        public string Name { get; init; }
+
+        public string MimeType { get; init; }
+
+        public byte[] SHA256 { get; init; }
+
+        public long Length { get; init; }
+
+        public string ApplicationName { get; init; }
+
+        public string Creator { get; init; }
+
+        public DateTime CreationTime { get; init; }
+    }
+
     /// <summary>
     /// Nullable checks are disabled here, so unset strings, arrays and streams are null rather than
     /// rejected.
